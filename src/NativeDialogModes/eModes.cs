@@ -1,0 +1,11 @@
+namespace NativeDialogModes
+{
+	public enum eModes
+	{
+		/// <summary>
+		/// The values are explicit, so reordering the members keeps their numbers.
+		/// </summary>
+		WEBVIEW_DIALOG_MODE = 0,
+		FAST_APP_SWITCH_SHARE_DIALOG = 1
+	}
+}
