@@ -94,6 +94,7 @@ public class Pause : MonoBehaviour {
 			}
 			//4) QUIT BUTTON
 			if(GUI.Button(new Rect((Screen.width*0.35f), (Screen.height*0.65f), (Screen.width*0.3f), (Screen.height*0.11f)), "Quit")){
+				Time.timeScale = 1f;
 				Application.LoadLevelAsync("main");
 			}	
 			GUI.backgroundColor = Color.clear;

@@ -2,6 +2,10 @@ using UnityEngine;
 
 namespace LormeVel.FLE
 {
+    public class CEvent
+    {
+    }
+
     /// <summary>
     /// Data handlers receive the dispatched CEvent, and EventHandlerFunction handlers take no
     /// arguments.
