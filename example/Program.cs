@@ -127,6 +127,7 @@ public static class Program {
 		player.AddComponent<Rotate>();
 		WrongWay wrongWay = player.AddComponent<WrongWay>();
 		wrongWay.wrong = Text("txtWrongWay");
+		wrongWay.wrong.text = "WRONG WAY!";
 		wrongWay.splash = Clip("splash");
 		wrongWay.alarm = Clip("alarm");
 		wrongWay.bumps = new[] { Clip("bump1"), Clip("bump2") };

@@ -18,7 +18,7 @@ namespace UnityEngine
 		internal static int loaded, pending = -1, frame;
 		static List<Routine> routines = new List<Routine>();
 		static List<GameObject[]> contacts = new List<GameObject[]>();
-		static string click;
+		static List<string> clicks = new List<string>();
 
 		class Routine {
 			public MonoBehaviour owner;
@@ -88,9 +88,9 @@ namespace UnityEngine
 			drawing = new List<string>();
 			SendAll("OnGUI");
 			drawn = drawing;
-			if (click != null)
-				Debug.Log("error: no button " + click);
-			click = null;
+			foreach (string name in clicks)
+				Debug.Log("error: no button " + name);
+			clicks.Clear();
 			Resume(true);
 			Input.released.Clear();
 			Input.touches = Input.touches.Where(t => t.phase != TouchPhase.Ended).Select(t => new Touch { position = t.position, phase = TouchPhase.Stationary }).ToArray();
@@ -148,10 +148,7 @@ namespace UnityEngine
 
 		internal static bool Button(string name) {
 			drawing.Add("button " + name);
-			if (name != click)
-				return false;
-			click = null;
-			return true;
+			return clicks.Remove(name);
 		}
 
 		internal static void Sound(AudioClip clip) {
@@ -162,28 +159,38 @@ namespace UnityEngine
 		public static void Release(KeyCode key) { Input.held.Remove(key); Input.released.Add(key); }
 		public static void Touch(Vector2 position) { Input.touches = new[] { new Touch { position = position, phase = TouchPhase.Began } }; }
 		public static void Lift() { Input.touches = Input.touches.Select(t => new Touch { position = t.position, phase = TouchPhase.Ended }).ToArray(); }
-		public static void Click(string name) { click = name; }
+		public static void Click(string name) { clicks.Add(name); }
 
 		// Contacts: a's scripts hear first, then b's.
 		public static void Enter(GameObject a, GameObject b) {
+			Trigger(a, b, "OnTriggerEnter2D");
 			if (!contacts.Any(c => c[0] == a && c[1] == b))
 				contacts.Add(new[] { a, b });
-			Trigger(a, b, "OnTriggerEnter2D");
 		}
 
 		public static void Exit(GameObject a, GameObject b) {
-			contacts.RemoveAll(c => c[0] == a && c[1] == b);
 			Trigger(a, b, "OnTriggerExit2D");
+			contacts.RemoveAll(c => c[0] == a && c[1] == b);
 		}
 
 		public static void Hit(GameObject a, GameObject b) {
+			ColliderOf(a);
+			ColliderOf(b);
 			Tell(a, "OnCollisionEnter2D", new Collision2D { gameObject = b });
 			Tell(b, "OnCollisionEnter2D", new Collision2D { gameObject = a });
 		}
 
 		static void Trigger(GameObject a, GameObject b, string message) {
-			Tell(a, message, b.GetComponent<Collider2D>());
-			Tell(b, message, a.GetComponent<Collider2D>());
+			Collider2D ca = ColliderOf(a), cb = ColliderOf(b);
+			Tell(a, message, cb);
+			Tell(b, message, ca);
+		}
+
+		static Collider2D ColliderOf(GameObject o) {
+			Collider2D c = o.GetComponent<Collider2D>();
+			if (c == null)
+				throw new ArgumentException(o.name + " has no collider");
+			return c;
 		}
 
 		static void Tell(GameObject o, string message, object arg) {
