@@ -26,7 +26,7 @@ public class InvMove : MonoBehaviour {
 		// The slide off screen and the fade back out overlap, so g1 is swapped for g2 and g3 while
 		// the screen is covered.
 		iTween.MoveTo(this.gameObject,iTween.Hash("x" ,-20,"time",1,"easetype","easeOutExpo","Oncomplete" ,"SwitchToTitleScreen"));
-		iTween.CameraFadeTo(1,2);
+		iTween.CameraFadeTo(1,0.5f);
 		yield return new WaitForSeconds(0.5f);
 		iTween.CameraFadeTo(0,1);
 		FadeUp();

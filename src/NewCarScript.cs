@@ -160,7 +160,7 @@ public class NewCarScript : MonoBehaviour {
 			curspeed *= maxspeed;
 		}
 
-		if((isTurningLeft || isTurningRight) && (!onSand || !onBounds)){
+		if((isTurningLeft || isTurningRight) && (!onSand && !onBounds)){
 				StartCoroutine(DrawSkid());
 		}
 		else{
@@ -173,8 +173,8 @@ public class NewCarScript : MonoBehaviour {
 		// Skid marks and braking sound begin only if the turn is still held after two seconds.
 		yield return new WaitForSeconds(2.0f);
 		if(isTurningLeft || isTurningRight){
-			if(!onSand || !onBounds ){
-				if(curspeed.x>10 || curspeed.y > 10 ){
+			if(!onSand && !onBounds ){
+				if(Mathf.Abs(curspeed.x)>10 || Mathf.Abs(curspeed.y) > 10 ){
 					myAudio.isBraking = true;
 					if(!lTrail.Active){
 						lTrail.NewTrail();

@@ -22,10 +22,13 @@ public class Pause : MonoBehaviour {
 		if (PlayerPrefs.HasKey("audio")) {
 			if (PlayerPrefs.GetInt("audio").Equals(0)) {
 				buttonTexture = audioOff;
+				muted = true;
+				AudioListener.volume = 0;
 			} else if (PlayerPrefs.GetInt("audio").Equals(1)) {
 				buttonTexture = audioOn;
 			}
 		} else {
+			PlayerPrefs.SetInt("audio", 1);
 			if (!muted) {
 				buttonTexture = audioOn;
 			} else {
@@ -118,10 +121,10 @@ public class Pause : MonoBehaviour {
 	void OnDisable() {
 		if(PlayerPrefs.HasKey("audio")){
 			if(muted){
-				PlayerPrefs.SetInt("audio", 1);
+				PlayerPrefs.SetInt("audio", 0);
 			}
 			else if (!muted){
-				PlayerPrefs.SetInt("audio", 0);
+				PlayerPrefs.SetInt("audio", 1);
 			}
 		}
 	}

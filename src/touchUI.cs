@@ -71,6 +71,10 @@ public class touchUI : MonoBehaviour {
 				}
 			}
 		}
+		if(touches.Length == 0){
+			x = 0;
+			y = 0;
+		}
 		if(Input.GetKeyUp(KeyCode.Escape) && !MyRaceManager.instance.hasFinished){
 			pauseGame ();
 		}

@@ -65,8 +65,10 @@ public class WrongWay : MonoBehaviour {
 			yield return new WaitForSeconds(2.5f);
 			if(wrongwa){
 				wrong.enabled=true;
-				GetComponent<AudioSource>().clip=alarm;
-				GetComponent<AudioSource>().Play();
+				if(!GetComponent<AudioSource>().isPlaying){
+					GetComponent<AudioSource>().clip=alarm;
+					GetComponent<AudioSource>().Play();
+				}
 			}
 		}
 	}

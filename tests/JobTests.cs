@@ -158,6 +158,8 @@ public class JobTests {
 			Run("lift", "wait 0.02");
 			Assert.Equal((0, 0f), (ui.x, ui.y));
 		}
+		Run("touch 1100 100", "wait 0.04", "touch 640 360", "lift", "wait 0.04");
+		Assert.Equal(0, ui.y);
 		Run("touch 1200 650", "wait 0.1");
 		Assert.False(Pause.instance.paused);
 		Run("lift", "wait 0.02");
@@ -176,8 +178,10 @@ public class JobTests {
 		Run("click audioOff", "wait 0.02", "click Resume", "wait 0.02");
 		Assert.Equal((1f, 1f), (AudioListener.volume, Time.timeScale));
 		Assert.True(!Find("Overlay").activeSelf && Get<GUITexture>("GasButton").enabled);
-		Assert.Contains("scene: Track1", Run("press Escape", "release Escape", "wait 0.04", "click Restart", "wait 0.02"));
-		Assert.Contains("scene: main", Run("press Escape", "release Escape", "wait 0.04", "click Quit", "wait 4"));
+		Assert.Contains("scene: Track1", Run("press Escape", "release Escape", "wait 0.04", "click audioOn", "wait 0.02", "click Restart", "wait 0.02"));
+		Assert.Contains("button audioOff", Run("press Escape", "release Escape", "wait 0.04", "show"));
+		Assert.Equal(0, AudioListener.volume);
+		Assert.Contains("scene: main", Run("click Quit", "wait 4"));
 		Assert.True(Find("Title").activeSelf);
 	}
 
@@ -192,6 +196,7 @@ public class JobTests {
 		Assert.False(warning.enabled);
 		Assert.Contains("sound: alarm", Run("wait 0.2"));
 		Assert.True(warning.enabled);
+		Assert.DoesNotContain("sound: alarm", Run("wait 0.5"));
 		Find("PlayerCar").transform.angle = -90;
 		Run("wait 0.04");
 		Assert.False(warning.enabled);

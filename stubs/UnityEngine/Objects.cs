@@ -110,7 +110,8 @@ namespace UnityEngine
 		public float length = 1;
 	}
 
-	// Plays in unscaled time, so a sound runs on while the game is paused; each new sound prints a line.
+	// Plays in unscaled time, so a sound runs on while the game is paused; each Play starts the clip over
+	// and prints a line.
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public bool loop;
@@ -118,8 +119,7 @@ namespace UnityEngine
 		float end;
 		public bool isPlaying { get { return playing && (loop || Engine.time < end); } }
 		public void Play() {
-			if (!isPlaying || playing != clip)
-				Engine.Sound(clip);
+			Engine.Sound(clip);
 			playing = clip;
 			end = Engine.time + clip.length;
 		}
