@@ -11,17 +11,17 @@ public class InvMove : MonoBehaviour {
 		// intro.
 		iTween.CameraFadeAdd(cameraTexture, 200);
 		iTween.CameraFadeTo(1,1);
-		StartCoroutine("movez");
+		StartCoroutine("slideIn");
 	}
-	IEnumerator movez(){
+	IEnumerator slideIn(){
 	
 		iTween.CameraFadeTo(0,1);
 		yield return new WaitForSeconds(0.3f);
 		iTween.MoveTo(this.gameObject,iTween.Hash("x",0,"time",2.5));
 		yield return new WaitForSeconds(2.5f);
-		StartCoroutine("outy");
+		StartCoroutine("slideOut");
 	}
-	IEnumerator outy(){
+	IEnumerator slideOut(){
 		yield return new WaitForSeconds(0.3f);
 		// The slide off screen and the fade back out overlap, so g1 is swapped for g2 and g3 while
 		// the screen is covered.
@@ -29,10 +29,10 @@ public class InvMove : MonoBehaviour {
 		iTween.CameraFadeTo(1,0.5f);
 		yield return new WaitForSeconds(0.5f);
 		iTween.CameraFadeTo(0,1);
-		FadeUp();
+		SwitchToTitleScreen();
 	}
 	
-	void FadeUp(){
+	void SwitchToTitleScreen(){
 		g1.SetActive(false);
 		g2.SetActive(true);
 		g3.SetActive(true);

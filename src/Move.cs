@@ -11,15 +11,15 @@ public class Move : MonoBehaviour {
 		call();
 	}
 	void call(){
-		StartCoroutine("movez");
+		StartCoroutine("slideIn");
 	}
-	IEnumerator movez(){
+	IEnumerator slideIn(){
 		yield return new WaitForSeconds(0.3f);
 		iTween.MoveTo(this.gameObject,iTween.Hash("x",0,"time",2.5));
 		yield return new WaitForSeconds(2.5f);
-		StartCoroutine("outy");
+		StartCoroutine("slideOut");
 	}
-	IEnumerator outy(){
+	IEnumerator slideOut(){
 		
 		yield return new WaitForSeconds(0.3f);
 		iTween.MoveTo(this.gameObject,iTween.Hash("x" ,20,"easetype","easeOutExpo","time",1));

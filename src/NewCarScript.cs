@@ -29,8 +29,8 @@ public class NewCarScript : MonoBehaviour {
 	private Rigidbody2D myRigidbody;
 	bool onBounds;
 	bool onSand;
-	float temp;
-	float steertemp;
+	float startPower;
+	float startTurnpower;
 	private AudioController myAudio;
 
 	 
@@ -38,8 +38,8 @@ public class NewCarScript : MonoBehaviour {
 		myRigidbody = this.GetComponent<Rigidbody2D>();
 		// Keeps the design-time power and turn rate so they can be restored after leaving sand,
 		// verge, oil or water.
-		temp = power;
-		steertemp = turnpower;
+		startPower = power;
+		startTurnpower = turnpower;
 		myAudio = Camera.main.GetComponent<AudioController>();
 		
 	}
@@ -101,25 +101,25 @@ public class NewCarScript : MonoBehaviour {
 		if(other.CompareTag("Bounds")){
 			onBounds = false;
 			if(power>0)
-			power = temp;
+			power = startPower;
 			myAudio.Gravel = false;
 		}
 		else if(other.CompareTag("Sand")){
 			onSand = false;
 			if(power>0)
-			power = temp;
+			power = startPower;
 			myAudio.Gravel = false;
 		}
 		else if(other.CompareTag("Oil")){
 			if(power>0)
-			power = temp;
+			power = startPower;
 			if(turnpower>0)
-				turnpower = steertemp;
+				turnpower = startTurnpower;
 			StartCoroutine("RotateObj");
 		}
 		else if(other.CompareTag("Water")){
 			if(power>0)
-			power = temp;
+			power = startPower;
 		}
 	}
 	IEnumerator RotateObj(){

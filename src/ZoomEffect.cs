@@ -9,7 +9,7 @@ public class ZoomEffect : MonoBehaviour {
 	public static ZoomEffect instance;
 
 
-	float originalPos;
+	float originalSize;
 	float zoomDuration=1;
 	float cameraZoom=6;
 	public float rightBound;
@@ -18,24 +18,24 @@ public class ZoomEffect : MonoBehaviour {
 	public float bottomBound;
 	void Start (){
 		instance=this;
-		originalPos=Camera.main.orthographicSize;
+		originalSize=Camera.main.orthographicSize;
 		target=GameObject.Find("PlayerCar").transform;
 	}
 	
 	// Update is called once per frame
 	void Update ()  {
-		// zoomOut sets zooming before its first yield, so only one zoom runs at a time.
+		// zoomIn sets zooming before its first yield, so only one zoom runs at a time.
 		if(!zooming&isEnable){
 			Vector3 newPos=new Vector3(target.position.x,target.position.y,transform.position.z);
 			newPos.x=Mathf.Clamp(newPos.x,leftBound,rightBound);
 			newPos.y=Mathf.Clamp(newPos.y,bottomBound,topBound);
 			transform.position=Vector3.Slerp(transform.position,newPos,Time.smoothDeltaTime);
 
-			StartCoroutine("zoomOut");
+			StartCoroutine("zoomIn");
 		}
 	}
 	
-	IEnumerator zoomOut(){
+	IEnumerator zoomIn(){
 		GetComponent<Pause>().enabled=false;
 		float deltaT=0;
 		zooming=true;
@@ -54,7 +54,7 @@ public class ZoomEffect : MonoBehaviour {
 			yield return true;
 			// The size moves linearly from its starting value to 6. With a start of 10, halfway
 			// through the zoom it is 8.
-			Camera.main.orthographicSize=Mathf.Lerp(originalPos,cameraZoom,deltaT/zoomDuration);
+			Camera.main.orthographicSize=Mathf.Lerp(originalSize,cameraZoom,deltaT/zoomDuration);
 		}
 		zooming=false;
 		Time.timeScale=1;
