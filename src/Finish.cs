@@ -89,7 +89,7 @@ public class Finish : MonoBehaviour {
 	void OnTriggerEnter2D (Collider2D other) {
 		// Only cars on lap 6 count as finished, and the id check keeps a car that re-enters the
 		// trigger from being added twice.
-		if ((other.CompareTag("Car")) && other.GetComponent<Car>().currentLap==6 && !_cars.Contains(other.GetComponent<Car>().id.ToString())) {
+		if ((other.CompareTag("Car")) && other.GetComponent<Car>().currentLap==6 && !_cars.Contains(other.GetComponent<Car>().id)) {
 			_cars.Add(other.GetComponent<Car>().id);
 			if(other.GetComponent<Car>().isPlayer){
 				NewCarScript script = other.GetComponent<NewCarScript>();
@@ -129,11 +129,10 @@ public class Finish : MonoBehaviour {
 		ordinal.text = AddOrdinal(rank);
 		myAudio.EndGame();
 		adCount++;
-		// Example: counts 3, 6 and 9 give 0 here, so an ad shows only on those finishes.
-		int temp = adCount % 3 ;
 		// The one-second pause leaves the finish zoom running before any ad covers the screen.
 		yield return new WaitForSeconds(1);
-		if(temp==0 && this.interstitial.IsLoaded()){
+		// Example: counts 3, 6 and 9 give 0 here, so an ad shows only on those finishes.
+		if(adCount % 3 == 0 && this.interstitial.IsLoaded()){
 		ShowInterstitial();}
 		yield return new WaitForSeconds(0.2f);
 		AddComment(rank);

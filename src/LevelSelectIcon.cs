@@ -67,7 +67,7 @@ public class LevelSelectIcon : MonoBehaviour {
 			cups[1].SetActive(true);
 			cups[2].SetActive(false);
 			cups[3].SetActive(false);
-			numberOfStars = 1; ;
+			numberOfStars = 1;
 			break;
 		case 2:
 			//second
@@ -75,7 +75,7 @@ public class LevelSelectIcon : MonoBehaviour {
 			cups[1].SetActive(false);
 			cups[2].SetActive(true);
 			cups[3].SetActive(false);
-			numberOfStars = 2; ;
+			numberOfStars = 2;
 			break;
 		case 1:
 			//first
@@ -83,7 +83,7 @@ public class LevelSelectIcon : MonoBehaviour {
 			cups[1].SetActive(false);
 			cups[2].SetActive(false);
 			cups[3].SetActive(true);
-			numberOfStars = 3;;
+			numberOfStars = 3;
 			break;
 		default:
 			cups[0].SetActive(true);

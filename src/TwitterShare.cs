@@ -30,7 +30,7 @@ public class TwitterShare : MonoBehaviour {
 		{
 			// Escaping keeps the newlines, the '#' and the embedded link intact inside the query
 			// string.
-			webview.LoadURL("http://twitter.com/intent/tweet?text="+
+			webview.LoadURL(Address+"?text="+
 				WWW.EscapeURL("Check Out Super Sprint Racer..!!\nRe-live the Ultimate Racing Experience! #SuperSprintRacer\nhttp://www.racergame.example"));
 			webview.setCallback(m_callback);
 			
@@ -52,7 +52,7 @@ public class TwitterShare : MonoBehaviour {
 			// Opens the tweet in the external browser rather than the WebView, then flags the quit
 			// button to show.
 			if(GUI.Button(new Rect(Screen.width*0.8f,Screen.height*0.225f,Screen.width*0.08f,Screen.width*0.08f),twitter)){
-				Application.OpenURL("http://twitter.com/intent/tweet?text="+
+				Application.OpenURL(Address+"?text="+
 				WWW.EscapeURL("Check Out Super Sprint Racer..!!\nRe-live the Ultimate Racing Experience! #SuperSprintRacer\nhttp://www.racergame.example"));
 				actview=true;
 			}

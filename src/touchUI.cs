@@ -16,9 +16,9 @@ public class touchUI : MonoBehaviour {
 		instance = this;
 		// Drive buttons are 15% of screen width, in integer pixels: on a 1280-pixel screen, 1280 *
 		// 15 / 100 = 192 pixels square.
-		int buttonSize = (int)(Screen.width ) * 15/100;
+		int buttonSize = Screen.width * 15/100;
 		// The pause button is half that size, 7.5%: 1280 * 75 / 1000 = 96 pixels.
-		int pauseButtonSize = (int)(Screen.width ) * 75/1000;
+		int pauseButtonSize = Screen.width * 75/1000;
 
 		Rect aux = new Rect(0, 0, buttonSize, buttonSize);
 		Rect pauseAux = new Rect(0, 0, pauseButtonSize , pauseButtonSize);
